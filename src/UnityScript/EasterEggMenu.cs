@@ -1,0 +1,178 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class EasterEggMenu : MonoBehaviour
+{
+	private Menus menus;
+	private easterEggMenuState stateMenu;
+	private Background blueBackground;
+	private string text;
+	private string textShow;
+	private Text bootText;
+	private float lastUpdate;
+	private string underscore;
+	private float blinkUnderscore;
+	private float endWait;
+	private bool speedScroll;
+	protected float firstTapTime;
+
+	public virtual void Start()
+	{
+		menus = (Menus)(gameObject.GetComponent("Menus"));
+		stateMenu = easterEggMenuState.show;
+		blueBackground = ((Background)(gameObject.AddComponent("Background")));
+		((Gui)blueBackground.init("Textures/Interface/blue_background", (float)0)).hide();
+		bootText = ((Text)(gameObject.AddComponent("Text")));
+		((Gui)bootText.init(new Vector3(0.5f, (float)0, 0.2f), string.Empty, Color.white, Screen.height / 42)).setPixelOffset(new Vector2((float)10, (float)10)).setAnchor(TextAnchor.LowerCenter).setAlignment(TextAlignment.Center).show();
+		textShow = string.Empty;
+		underscore = string.Empty;
+		lastUpdate = 0;
+		blinkUnderscore = 0;
+		endWait = 0;
+		firstTapTime = 0;
+		speedScroll = false;
+		text = string.Empty;
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ██ ██ ██ ██ ██ ██ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ██ ██ ██ ██ ██ ██ ██ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ██ ██ ██ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▓▓ ▓▓ ██ ██ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ── ── ▒▒ ▓▓ ▓▓ ▓▓ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ── ── ── ▓▓ ▓▓ ▓▓ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ── ── ── ── ▓▓ ▓▓ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ── ── ── ── ▓▓ ▓▓ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ██ ── ── ── ▓▓ ▓▓ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ██ ██ ██ ██ ▓▓ ▓▓ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ██ ▒▒ ▒▒ ██ ██ ██ ██ ██ ▓▓ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ██ ▒▒ ▒▒ ▒▒ ██ ██ ██ ██ ██ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ▒▒ ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ██ ██ ██ ██ ── ── ██ ██ ██ ██ ██ ── ── ██ ██ ██ ██ ── ── ██ ██ ██ ── ── ██ ██ ██ ██ ── ── ██ ── ── ── ── ── ██ ── ── ── ██ ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ██ ── ── ── ██ ── ── ── ██ ── ── ── ██ ── ── ── ── ── ██ ── ── ── ██ ── ██ ── ── ── ██ ── ██ ── ── ── ── ── ██ ── ── ── ██ ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ██ ── ── ── ██ ── ── ── ██ ── ── ── ██ ── ── ── ── ── ██ ── ── ── ██ ── ██ ── ── ── ██ ── ██ ── ── ── ── ── ██ ── ── ── ██ ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ██ ── ── ── ██ ── ── ── ██ ── ── ── ██ ── ── ── ── ── ██ ── ── ── ██ ── ██ ██ ██ ██ ── ── ██ ── ── ── ── ── ── ██ ── ██ ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ██ ── ── ── ██ ── ██ ██ ██ ██ ██ ── ── ██ ██ ██ ██ ── ── ██ ██ ██ ── ── ██ ── ── ── ── ── ██ ██ ██ ██ ██ ── ── ── ██ ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ██ ██ ██ ██ ── ── ██ ██ ██ ── ── ── ██ ██ ██ ── ── ██ ██ ██ ██ ██ ── ── ██ ██ ██ ██ ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ██ ── ── ── ── ── ██ ── ── ── ██ ── ██ ── ██ ── ██ ── ██ ── ── ── ── ── ██ ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ██ ── ██ ██ ██ ── ██ ██ ██ ██ ██ ── ██ ── ██ ── ██ ── ██ ██ ██ ██ ── ── ██ ██ ██ ██ ██ ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ██ ── ── ── ██ ── ██ ── ── ── ██ ── ██ ── ██ ── ██ ── ██ ── ── ── ── ── ── ── ── ── ██ ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ██ ██ ██ ██ ── ██ ── ── ── ██ ── ██ ── ── ── ██ ── ██ ██ ██ ██ ██ ── ██ ██ ██ ██ ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── \n");
+		text = RuntimeServices.op_Addition(text, "── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ── ");
+	}
+
+	public virtual void Update()
+	{
+		easterEggMenuState state = stateMenu;
+
+		if (state == easterEggMenuState.show)
+		{
+			if (((Gui)blueBackground).anim("show_background", typeAnimGui.fadeShow, 0.8f) != 0)
+			{
+				stateMenu = easterEggMenuState.boot;
+			}
+		}
+		else if (state == easterEggMenuState.boot)
+		{
+			if (!(blinkUnderscore + 0.5f >= Time.time))
+			{
+				if (underscore == string.Empty)
+				{
+					underscore = "_";
+				}
+				else
+				{
+					underscore = string.Empty;
+				}
+
+				blinkUnderscore = Time.time;
+			}
+
+			if (Input.GetKey(KeyCode.Escape))
+			{
+				underscore = string.Empty;
+				stateMenu = easterEggMenuState.returnMenu;
+			}
+
+			if (Input.touchCount == 1)
+			{
+				speedScroll = true;
+
+				if (!((Time.time - firstTapTime) > 0.5f) && Input.touches[0].phase == TouchPhase.Began)
+				{
+					firstTapTime = 0;
+					underscore = string.Empty;
+					stateMenu = easterEggMenuState.returnMenu;
+				}
+				else
+				{
+					firstTapTime = Time.time;
+				}
+			}
+			else
+			{
+				speedScroll = false;
+			}
+
+			if (speedScroll && ((lastUpdate + 0.0025f) < Time.time) || !(((lastUpdate + UnityEngine.Random.Range(0.005f, 0.05f)) >= Time.time)))
+			{
+				if (text.Length >= 5)
+				{
+					textShow = RuntimeServices.op_Addition(textShow, text.Substring(0, 5));
+					text = text.Substring(5);
+				}
+				else
+				{
+					underscore = string.Empty;
+
+					if (endWait == 0)
+					{
+						textShow = RuntimeServices.op_Addition(textShow, text);
+						endWait = Time.time;
+					}
+					else
+					{
+						if ((endWait + 3) < Time.time)
+						{
+							stateMenu = easterEggMenuState.returnMenu;
+						}
+					}
+				}
+
+				lastUpdate = Time.time;
+			}
+
+			((Gui)bootText).setText(RuntimeServices.op_Addition(textShow, underscore));
+		}
+		else if (state == easterEggMenuState.returnMenu)
+		{
+			if (((Gui)blueBackground).anim("hide_background", typeAnimGui.fadeHide, 1) * ((Gui)bootText).anim("hide_menu", typeAnimGui.fadeHide, 0.6f) != 0)
+			{
+				changeMenu(menuType.MainMenu);
+			}
+		}
+	}
+
+	public virtual void changeMenu(menuType menu)
+	{
+		UnityEngine.Object.Destroy(((Gui)blueBackground).destroy());
+		UnityEngine.Object.Destroy(((Gui)bootText).destroy());
+
+		menus.setMenu(menu);
+	}
+
+	public virtual void Main()
+	{
+	}
+}
