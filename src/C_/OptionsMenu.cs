@@ -1,5 +1,16 @@
 using UnityEngine;
 
+public enum optionsMenuState{
+	show,
+	wait,
+	returnMenu,
+	deleteDataMenu,
+	deleteDataMenuYes,
+	deleteDataMenuNo,
+	switchMusic,
+	switchSound
+}
+
 [System.Serializable]
 public class OptionsMenu : MonoBehaviour {
 

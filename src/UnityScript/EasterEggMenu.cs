@@ -2,6 +2,12 @@ using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
 
+public enum easterEggMenuState{
+	show,
+	boot,
+	returnMenu
+}
+
 [System.Serializable]
 public class EasterEggMenu : MonoBehaviour
 {

@@ -2,6 +2,15 @@ using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
 
+public enum episodeSelectionMenuState{
+	show,
+	wait,
+	openEpisode,
+	openMoreUnlockMenu,
+	openPremiumPresentationMenu,
+	returnMenu
+}
+
 [System.Serializable]
 public class EpisodeSelectionMenu : MonoBehaviour
 {

@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum splashScreenState{
+	show,
+	wait,
+	hide,
+	finish
+}
+
 [System.Serializable] public class SplashScreenCinematic : MonoBehaviour {
 	splashScreenState stateSplash;
 	GuiSprite logoSprite;

@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum level1CinematicState{
+	showTitle,
+	waitTitle,
+	hideTitle,
+	finish
+}
+
 [System.Serializable] public class WelcomeCinematic : MonoBehaviour {
 	level1CinematicState state;
 	Text titleText;

@@ -1,6 +1,12 @@
 using System;
 using UnityEngine;
 
+public enum GiveRatingMenuState{
+	show,
+	wait,
+	returnMenu
+}
+
 [Serializable]
 public class GiveRatingMenu : MonoBehaviour {
 

@@ -1,6 +1,13 @@
 using System;
 using UnityEngine;
 
+public enum levelSelectionMenuState{
+	show,
+	wait,
+	play,
+	returnEpisodeSelect
+}
+
 [Serializable]
 public class LevelSelectionMenu : MonoBehaviour {
     

@@ -1,7 +1,15 @@
-using Hints;
-using Raycast;
 using System;
 using UnityEngine;
+
+public enum tutoButtonColorPanelState{
+	showEtape1,
+	moveFinger1,
+	showEtape2,
+	showEtape3,
+	moveFinger2,
+	showEtape4,
+	finish
+}
 
 // <summary>
 // Tuto button color panel.

@@ -1,7 +1,12 @@
-using Hints;
-using Raycast;
 using System;
 using UnityEngine;
+
+public enum tutoButtonPanelState{
+	showEtape1,
+	moveFinger,
+	showEtape2,
+	finish
+}
 
 // <summary>
 // Tuto button panel.

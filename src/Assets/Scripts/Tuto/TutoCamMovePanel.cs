@@ -1,8 +1,16 @@
-using Hints;
-using Raycast;
 using System;
 using System.Collections;
 using UnityEngine;
+
+public enum tutoCamMovePanelState{
+	wait,
+	zoomCam,
+	switchTuto,
+	rotCam,
+	switchTuto2,
+	rotCam2,
+	finish
+}
 
 // <summary>
 // Tuto cam move panel.

@@ -1,7 +1,12 @@
-using Hints;
-using Raycast;
 using System;
 using UnityEngine;
+
+public enum tutoGreenPanelState{
+	showEtape1,
+	moveFinger,
+	showEtape2,
+	finish
+}
 
 // <summary>
 // Tuto green cube panel.

@@ -1,7 +1,13 @@
-using Hints;
-using Raycast;
 using System;
 using UnityEngine;
+
+public enum tutoNoEdgePanelState{
+	showEtape1,
+	showEtape2,
+	moveFinger,
+	showEtape3,
+	finish
+}
 
 // <summary>
 // Tuto no edge panel.

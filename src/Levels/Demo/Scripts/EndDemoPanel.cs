@@ -2,6 +2,12 @@ using UnityEngine;
 using System.Collections;
 using Boo.Lang;
 
+public enum endDemoPanelState{
+	fade,
+	wait,
+	finish
+}
+
 [System.Serializable]
 public class EndDemoPanel : MonoBehaviour {
 	private endDemoPanelState 	statePanel;

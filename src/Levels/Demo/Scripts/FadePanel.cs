@@ -1,5 +1,10 @@
 using UnityEngine;
 
+public enum fadePanelState{
+	fade,
+	finish
+}
+
 [System.Serializable]
 public class FadePanel : MonoBehaviour {
 	private fadePanelState 	statePanel;

@@ -1,5 +1,9 @@
 using UnityEngine;
 
+public enum losePanelState{
+	wait
+}
+
 [System.Serializable]
 public class LosePanel : MonoBehaviour {
 	Panels panels;

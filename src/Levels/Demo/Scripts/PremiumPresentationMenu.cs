@@ -1,6 +1,20 @@
 using UnityEngine;
 using Boo.Lang;
 
+public enum PremiumPresentationMenuState{
+	showCongratulation,
+	waitCongratulation,
+	hideCongratulation,
+	switchToSlide1Image1,
+	switchToSlide1Image2,
+	switchToSlide2Image1,
+	switchToSlide2Image2,
+	switchToSlide3Image1,
+	switchToSlide3Image2,
+	goToBuy,
+	goToBuyForce
+}
+
 [System.Serializable]
 public class PremiumPresentationMenu : MonoBehaviour {
 

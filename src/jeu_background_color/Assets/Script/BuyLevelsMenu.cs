@@ -1,5 +1,17 @@
 using UnityEngine;
 
+public enum BuyLevelsMenuState{
+	show,
+	wait,
+	thankYouShow,
+	thankYouWait,
+	thankYouHide,
+	errorShow,
+	errorWait,
+	errorHide,
+	returnMenu
+}
+
 [System.Serializable]
 public class BuyLevelsMenu : MonoBehaviour {
 	private Menus menus;

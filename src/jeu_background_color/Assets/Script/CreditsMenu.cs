@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public enum creditsMenuState{
+	show,
+	boot,
+	returnMenu
+}
+
 [System.Serializable]
 public class CreditsMenu : MonoBehaviour {
 	private Menus menus;

@@ -3,6 +3,9 @@ using UnityEngine;
 [System.Serializable]
 public class EntityCubotRed : EntityCubot
 {
+  // Two cases a swipe where it can, else one
+  protected bool mTwoCases = true;
+
   public EntityCubotRed(GameObject _gameObject) : base(_gameObject, colorType.Red)
   {
 	mImportance = 7;
@@ -151,8 +154,8 @@ public class EntityCubotRed : EntityCubot
 			var hash = canMoveAt(vect, true);
 			if(isSet(hash["groundAt"]) && !isSet(hash["collideAt"]) && !isSet(hash["movingAt"]))
 			{
-				var hash2 = canMoveAt(vect2, false);
-				if(isSet(hash2["groundAt"]) && !isSet(hash2["collideAt"]) && !isSet(hash2["movingAt"]))
+				var hash2 = mTwoCases ? canMoveAt(vect2, false) : hash;
+				if(mTwoCases && isSet(hash2["groundAt"]) && !isSet(hash2["collideAt"]) && !isSet(hash2["movingAt"]))
 				{
 					if(Equals(hash2["importance"], hash2["minImportance"]) || mMove == moveType.yUp || mMove == moveType.yDown)
 					{

@@ -1,6 +1,16 @@
 using UnityEngine;
 using System.Collections;
 
+public enum tutoPauseMenuPanelState{
+	wait,
+	showFinger,
+	showCircle,
+	hideCircle,
+	waitCircle,
+	hideFinger,
+	finish
+}
+
 #pragma warning disable 109
 
 [System.Serializable]

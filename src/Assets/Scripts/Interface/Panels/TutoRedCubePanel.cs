@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum tutoRedCubePanelState{
+	showEtape1,
+	moveFinger,
+	showEtape2,
+	finish
+}
+
 #pragma warning disable 109
 
 [System.Serializable]

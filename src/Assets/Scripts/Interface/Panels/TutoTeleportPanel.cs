@@ -1,5 +1,13 @@
 using UnityEngine;
 
+public enum tutoTeleportPanelState{
+	showEtape1,
+	moveFinger,
+	showEtape2,
+	showEtape3,
+	finish
+}
+
 #pragma warning disable 109
 
 [System.Serializable]

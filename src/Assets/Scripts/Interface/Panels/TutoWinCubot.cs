@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public enum tutoWinCubotState{
+	show,
+	wait,
+	hide
+}
+
 
 #pragma warning disable 109
 

@@ -1,5 +1,17 @@
 using UnityEngine;
 
+public enum pausePanelState{
+	openMenu,
+	wait,
+	closeMenu,
+	restartButton,
+	menuButton,
+	showHelp,
+	hideHelp,
+	activeHelp,
+	showSolution
+}
+
 
 [System.Serializable]
 public class PausePanel : MonoBehaviour

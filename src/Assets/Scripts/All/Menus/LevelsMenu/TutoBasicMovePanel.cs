@@ -1,6 +1,12 @@
 using UnityEngine;
 using System.Collections;
 
+public enum tutoBasicMovePanelState{
+	wait,
+	moveCubot,
+	finish
+}
+
 
 [System.Serializable]
 public class TutoBasicMovePanel : MonoBehaviour

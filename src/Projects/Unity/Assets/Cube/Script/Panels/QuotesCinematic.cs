@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum quotesCinematicState{
+	showTitle,
+	waitTitle,
+	hideTitle,
+	finish
+}
+
 [System.Serializable]
 public class QuotesCinematic : MonoBehaviour
 {

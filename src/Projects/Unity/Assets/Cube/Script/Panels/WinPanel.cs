@@ -1,5 +1,17 @@
 using UnityEngine;
 
+public enum winPanelState{
+	show,
+	showUnlockedLevel,
+	waitUnlockedLevel,
+	hideUnlockedLevel,
+	wait,
+	nextButton,
+	resetButton,
+	menuButton,
+	menuChooseButton
+}
+
 [System.Serializable]
 public class WinPanel : MonoBehaviour
 {

@@ -1,0 +1,7 @@
+public enum colorType{
+	None,
+	Blue,
+	Red,
+	Green,
+	Purple
+}

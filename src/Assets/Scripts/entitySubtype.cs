@@ -1,0 +1,7 @@
+public enum entitySubtype{
+	None,
+	CaseButton,
+	CaseDoor,
+	CaseSwap,
+	CaseTeleport
+}

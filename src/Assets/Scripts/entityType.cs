@@ -1,0 +1,6 @@
+public enum entityType{
+	Entity,
+	Interactive,
+	Case,
+	Cubot
+}

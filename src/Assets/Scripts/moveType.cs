@@ -1,0 +1,11 @@
+public enum moveType{
+	Wait,
+	WaitFall,
+	xUp,
+	xDown,
+	yUp,
+	yDown,
+	yDownElevator,
+	zUp,
+	zDown
+}

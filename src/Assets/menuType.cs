@@ -1,0 +1,12 @@
+public enum menuType{
+	MainMenu,
+	EpisodeSelectionMenu,
+	LevelSelectionMenu,
+	OptionsMenu,
+	CreditsMenu,
+	EasterEggMenu,
+	GiveRatingMenu,
+	MoreUnlockMenu,
+	PremiumPresentationMenu,
+	BuyLevelsMenu
+}

@@ -1,0 +1,18 @@
+public enum panelType{
+	FadePanel,
+	LosePanel,
+	EndDemoPanel,
+	WinPanel,
+	TutoBasicMovePanel,
+	TutoCamMovePanel,
+	TutoPauseMenuPanel,
+	TutoRedCubePanel,
+	TutoPurpleCubePanel,
+	TutoGreenCubePanel,
+	TutoButtonPanel,
+	TutoButtonColorPanel,
+	TutoNoEdgePanel,
+	TutoSwapPanel,
+	TutoTeleportPanel,
+	TutoWinCubot
+}

@@ -1,0 +1,19 @@
+public enum typeAnimGui{
+	none,
+	wait,
+	show,
+	hide,
+	fadeShow,
+	fadeHide,
+	fadeBlink,
+	slideVerticalShow,
+	slideVerticalHide,
+	slideHorizontalShow,
+	slideHorizontalHide,
+	slideInvertVerticalShow,
+	slideInvertVerticalHide,
+	slideInvertHorizontalShow,
+	slideInvertHorizontalHide,
+	transform,
+	moveFadeBoth
+}
