@@ -13,8 +13,8 @@ using Xunit;
 // and plays it with the example's commands.
 public abstract class GameTest : IDisposable
 {
-	public const string right = "swipe 500 300 800 300";
-	public const string left = "swipe 800 300 500 300";
+	public const string right = "swipe 100 100 400 100";
+	public const string left = "swipe 400 100 100 100";
 	public const string doubleTap = "tap 640 600\ntap 640 600";
 
 	private readonly string prefsFile = Path.Combine(Path.GetTempPath(), "cubot-test-" + Guid.NewGuid() + ".txt");
