@@ -23,8 +23,17 @@ namespace CubotExample
 			Scenes.Start(prefsFile, Layout.Parse(layoutFile == null ? Layout.Default : File.ReadAllText(layoutFile)));
 			Player player = new Player(Console.Out);
 			string line;
-			while ((line = Console.ReadLine()) != null && player.Run(line))
+			bool running = true;
+			while (running && (line = Console.ReadLine()) != null)
 			{
+				try
+				{
+					running = player.Run(line);
+				}
+				catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+				{
+					Console.Error.WriteLine("not a command: " + line);
+				}
 			}
 			Host.Stop();
 			return 0;
