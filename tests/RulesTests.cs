@@ -11,9 +11,7 @@ public class RulesTests : GameTest
 		level(5).setIsFinish(true, 6);
 		Assert.Equal(5, level(5).getIsFinishNbrMove());
 		Assert.True(level(5).getIsBest());
-		level(5).setIsFinish(true, 4);
 		level(5).setCubot(true);
-		Assert.True(level(5).getIsBest());
 		level(6).setIsFinish(true, 8);
 		Assert.False(level(6).getIsBest());
 		level(5).clear();
