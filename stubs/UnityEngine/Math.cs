@@ -34,7 +34,6 @@ namespace UnityEngine
 
 		public override bool Equals(object other) { return other is Vector2 v && x == v.x && y == v.y; }
 		public override int GetHashCode() { return HashCode.Combine(x, y); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -77,14 +76,10 @@ namespace UnityEngine
 		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
+	// Only the identity rotation is asked for.
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
-
-		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
+		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public static class Mathf
