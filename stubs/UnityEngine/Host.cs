@@ -18,7 +18,7 @@ namespace UnityEngine
 		}
 
 		private static readonly List<GameObject> objects = new List<GameObject>();
-		private static readonly List<Object> destroyed = new List<Object>();
+		private static readonly List<Object> pendingDestroy = new List<Object>();
 		private static readonly List<Invocation> invocations = new List<Invocation>();
 		private static readonly List<Component> awaiting = new List<Component>();
 		private static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
@@ -40,7 +40,7 @@ namespace UnityEngine
 			foreach (GameObject gameObject in objects.ToArray())
 				destroyNow(gameObject);
 			objects.Clear();
-			destroyed.Clear();
+			pendingDestroy.Clear();
 			invocations.Clear();
 			awaiting.Clear();
 			building = 0;
@@ -86,10 +86,10 @@ namespace UnityEngine
 					call(invocation.target, invocation.method, null);
 			}
 
-			while (destroyed.Count > 0)
+			while (pendingDestroy.Count > 0)
 			{
-				Object obj = destroyed[0];
-				destroyed.RemoveAt(0);
+				Object obj = pendingDestroy[0];
+				pendingDestroy.RemoveAt(0);
 				destroyNow(obj);
 			}
 
@@ -171,8 +171,8 @@ namespace UnityEngine
 
 		internal static void destroyAtEndOfFrame(Object obj)
 		{
-			if (!destroyed.Contains(obj))
-				destroyed.Add(obj);
+			if (!pendingDestroy.Contains(obj))
+				pendingDestroy.Add(obj);
 		}
 
 		internal static void invoke(MonoBehaviour target, string method, float time)
@@ -228,7 +228,7 @@ namespace UnityEngine
 
 		private static bool alive(Component component)
 		{
-			return component && !destroyed.Contains(component) && !destroyed.Contains(component.gameObject);
+			return component && !pendingDestroy.Contains(component) && !pendingDestroy.Contains(component.gameObject);
 		}
 
 		private static void destroyNow(Object obj)

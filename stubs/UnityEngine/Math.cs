@@ -115,7 +115,6 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0); } }
 
-		public override string ToString() { return "rgba(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 
 	public struct Color32
