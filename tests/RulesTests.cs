@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class RulesTests : GameTest
@@ -54,5 +55,25 @@ public class RulesTests : GameTest
 		Assert.Equal(2, LevelsManager.DefaultLevelsManager().unlockLevel());
 		Assert.Equal(9, LevelsManager.DefaultLevelsManager().lastUnlocked());
 		Assert.Equal(-42, LevelsManager.DefaultLevelsManager().unlockLevel());
+	}
+
+	[Fact]
+	public void WithoutThePurchasePlayAndNextLevelDoNotOpenAPremiumLevel()
+	{
+		start();
+		toMainMenu();
+		finish(1, 2, 3, 4, 5, 6);
+		LevelsManager.DefaultLevelsManager().unlockLevel();
+		finish(9, 10, 11, 12, 13, 14);
+		Assert.Equal(3, LevelsManager.DefaultLevelsManager().unlockLevel());
+		tap("Play");
+		play("wait 2");
+		Assert.Equal("15_Sidewalk_Level", Host.scene);
+		toLevel(16);
+		play(right + "\nwait 1\n" + right + "\nwait 2");
+		tap("Next Level");
+		play("wait 3");
+		Assert.Equal("Menus", Host.scene);
+		seen("It's the end of Cubot Freemium,");
 	}
 }

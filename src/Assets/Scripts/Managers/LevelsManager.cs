@@ -1389,7 +1389,7 @@ public class LevelsManager : MonoBehaviour
 		for (int num = levelGroupArray.Length - 1; num >= 0; num--)
 		{
 			int num2 = num + 1;
-			if (getIsUnlockGroup(num2))
+			if (getIsUnlockGroup(num2) && !getIsBlockGroup(num2))
 			{
 				Level[] levelsInGroup = getLevelsInGroup(num2);
 				Level[] array = levelsInGroup;
@@ -1427,7 +1427,12 @@ public class LevelsManager : MonoBehaviour
 		if (levelExist(_levelNum))
 		{
 			Level level = getLevel(_levelNum);
-			if (level.getCinematic() != string.Empty && !level.getCinematicIsPlay())
+			if (level.getIsBlock())
+			{
+				MenuManager.DefaultMenuManager().setMenu(menuType.PremiumPresentationMenu);
+				Application.LoadLevel("Menus");
+			}
+			else if (level.getCinematic() != string.Empty && !level.getCinematicIsPlay())
 			{
 				level.setCinematicIsPlay(true);
 				Application.LoadLevel(level.getCinematic());
