@@ -345,6 +345,7 @@ public class LevelTests : GameTest
 				play("wait 0.1");
 			}
 		}
+		notSeen("Textures/Interface/white_background");
 		play(right + "\nwait 1");
 		Assert.Equal("Cubot Blue at (1, 0, 0)", cubes());
 	}

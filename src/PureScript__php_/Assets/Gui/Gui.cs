@@ -103,6 +103,10 @@ public class Gui : MonoBehaviour
 
   public virtual Gui setScale(Rect _textureSize , int _textSize )
   {  
+    mTextSize = _textSize;
+    mToTextSize = mTextSize;
+    mTextureSize = _textureSize;
+    mToTextureSize = mTextureSize;
     mText.fontSize = _textSize;
     mTexture.pixelInset = _textureSize;
     return this;

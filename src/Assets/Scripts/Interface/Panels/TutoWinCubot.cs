@@ -64,6 +64,7 @@ public class TutoWinCubot : MonoBehaviour
 			
 		case tutoWinCubotState.hide:
 		if(
+			whiteBackground.anim("hide_winCubePanel", typeAnimGui.fadeHide, 0.8f)*
 			winLogoCubot.anim("hide_winCubePanel", typeAnimGui.fadeHide, 0.6f)*
 			winSolutionText.anim("hide_winCubePanel", typeAnimGui.slideVerticalHide, 0.7f)*
 			winSolutionInfo.anim("hide_winCubePanel", typeAnimGui.slideVerticalHide, 0.6f)
@@ -79,6 +80,7 @@ public class TutoWinCubot : MonoBehaviour
 	
 	public virtual void  Finish ()
 	{				
+		Destroy(whiteBackground.destroy());
 		Destroy(winLogoCubot.destroy());
 		Destroy(winSolutionText.destroy());
 		Destroy(winSolutionInfo.destroy());
