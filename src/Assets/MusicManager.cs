@@ -55,31 +55,11 @@ public class MusicManager : MonoBehaviour
 	public virtual void playMusic(AudioClip _music)
 	{
 		bool flag = false;
-		IEnumerator enumerator = default(IEnumerator);
-		try
+		foreach (AudioSource sound in musicManagerSoundComponent)
 		{
-			enumerator = musicManagerSoundComponent.GetEnumerator();
-			while (enumerator.MoveNext())
+			if (sound.clip == _music && !(sound.time > 0.1f))
 			{
-				object obj = enumerator.Current;
-				if (!(obj is AudioSource))
-				{
-					obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(AudioSource));
-				}
-				AudioSource val = (AudioSource)obj;
-				if (val.clip == _music && !(val.time > 0.1f))
-				{
-					flag = true;
-				}
-			}
-		}
-		finally
-		{
-			IDisposable disposable = enumerator as IDisposable;
-			if (disposable != null)
-			{
-				IDisposable disposable2 = disposable;
-				disposable2.Dispose();
+				flag = true;
 			}
 		}
 		if (!flag)
@@ -135,87 +115,27 @@ public class MusicManager : MonoBehaviour
 		ArrayList arrayList = new ArrayList();
 		if (soundActivate)
 		{
-			IEnumerator enumerator = default(IEnumerator);
-			try
+			foreach (AudioSource sound in musicManagerSoundComponent)
 			{
-				enumerator = musicManagerSoundComponent.GetEnumerator();
-				while (enumerator.MoveNext())
+				if (!sound.isPlaying)
 				{
-					object obj = enumerator.Current;
-					if (!(obj is AudioSource))
-					{
-						obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(AudioSource));
-					}
-					AudioSource val = (AudioSource)obj;
-					if (!val.isPlaying)
-					{
-						Destroy(val);
-						arrayList.Add(val);
-					}
-				}
-			}
-			finally
-			{
-				IDisposable disposable = enumerator as IDisposable;
-				if (disposable != null)
-				{
-					IDisposable disposable2 = disposable;
-					disposable2.Dispose();
+					Destroy(sound);
+					arrayList.Add(sound);
 				}
 			}
 		}
 		else
 		{
-			IEnumerator enumerator2 = default(IEnumerator);
-			try
+			foreach (AudioSource sound in musicManagerSoundComponent)
 			{
-				enumerator2 = musicManagerSoundComponent.GetEnumerator();
-				while (enumerator2.MoveNext())
-				{
-					object obj2 = enumerator2.Current;
-					if (!(obj2 is AudioSource))
-					{
-						obj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(AudioSource));
-					}
-					AudioSource val2 = (AudioSource)obj2;
-					val2.Pause();
-					Destroy(val2);
-					arrayList.Add(val2);
-				}
-			}
-			finally
-			{
-				IDisposable disposable3 = enumerator2 as IDisposable;
-				if (disposable3 != null)
-				{
-					IDisposable disposable4 = disposable3;
-					disposable4.Dispose();
-				}
+				sound.Pause();
+				Destroy(sound);
+				arrayList.Add(sound);
 			}
 		}
-		IEnumerator enumerator3 = default(IEnumerator);
-		try
+		foreach (AudioSource sound in arrayList)
 		{
-			enumerator3 = arrayList.GetEnumerator();
-			while (enumerator3.MoveNext())
-			{
-				object obj3 = enumerator3.Current;
-				if (!(obj3 is AudioSource))
-				{
-					obj3 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj3, typeof(AudioSource));
-				}
-				AudioSource val3 = (AudioSource)obj3;
-				musicManagerSoundComponent.Remove(val3);
-			}
-		}
-		finally
-		{
-			IDisposable disposable5 = enumerator3 as IDisposable;
-			if (disposable5 != null)
-			{
-				IDisposable disposable6 = disposable5;
-				disposable6.Dispose();
-			}
+			musicManagerSoundComponent.Remove(sound);
 		}
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 public enum episodeSelectionMenuState{
@@ -55,13 +54,13 @@ public class EpisodeSelectionMenu : MonoBehaviour
 			float y = 0.5f - 0.5f * border / (Screen.height) - (border + quaterHeight) * (i / l - q / 2) / (Screen.height);
 
 			levelsImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
-			((Gui)levelsImage[i].init(new Vector3(x, y, (float)0), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Textures/Levels/episode_", i + 1), (!LevelsManager.DefaultLevelsManager().getIsBlockGroup(i + 1)) ? ((!LevelsManager.DefaultLevelsManager().getIsUnlockGroup(i + 1)) ? "_lock" : string.Empty) : "_premium"), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
+			((Gui)levelsImage[i].init(new Vector3(x, y, (float)0), "Textures/Levels/episode_" + (i + 1) + ((!LevelsManager.DefaultLevelsManager().getIsBlockGroup(i + 1)) ? ((!LevelsManager.DefaultLevelsManager().getIsUnlockGroup(i + 1)) ? "_lock" : string.Empty) : "_premium"), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
 
 			levelsEtatImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
-			((Gui)levelsEtatImage[i].init(new Vector3(x, y, (float)10), RuntimeServices.op_Addition("Textures/Levels/episode_stars_", LevelsManager.DefaultLevelsManager().getCountLevelsFinishedInGroup(1 + i)), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
+			((Gui)levelsEtatImage[i].init(new Vector3(x, y, (float)10), "Textures/Levels/episode_stars_" + LevelsManager.DefaultLevelsManager().getCountLevelsFinishedInGroup(1 + i), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
 
 			levelsBestImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
-			((Gui)levelsBestImage[i].init(new Vector3(x, y, (float)20), RuntimeServices.op_Addition("Textures/Levels/episode_stars_best_", LevelsManager.DefaultLevelsManager().getCountLevelsBestInGroup(1 + i)), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
+			((Gui)levelsBestImage[i].init(new Vector3(x, y, (float)20), "Textures/Levels/episode_stars_best_" + LevelsManager.DefaultLevelsManager().getCountLevelsBestInGroup(1 + i), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
 
 			float xText = (i % l == 0) ? (x - border / Screen.width) : (x + (quaterWidth + border) / Screen.width);
 			float yText = y;
@@ -71,7 +70,7 @@ public class EpisodeSelectionMenu : MonoBehaviour
 			float xTextEpi = xText;
 			float yTextEpi = y - quaterHeight / (Screen.height);
 			levelsEpisodeTitle[i] = ((Text)(gameObject.AddComponent("Text")));
-			((Gui)levelsEpisodeTitle[i].init(new Vector3(xTextEpi, yTextEpi, (float)0), RuntimeServices.op_Addition("Episode ", i + 1), Color.black, fontSizeSmall)).setAlignment((i % l == 0) ? TextAlignment.Right : TextAlignment.Left).setAnchor((i % l == 0) ? TextAnchor.LowerRight : TextAnchor.LowerLeft).hide();
+			((Gui)levelsEpisodeTitle[i].init(new Vector3(xTextEpi, yTextEpi, (float)0), "Episode " + (i + 1), Color.black, fontSizeSmall)).setAlignment((i % l == 0) ? TextAlignment.Right : TextAlignment.Left).setAnchor((i % l == 0) ? TextAnchor.LowerRight : TextAnchor.LowerLeft).hide();
 		}
 	}
 

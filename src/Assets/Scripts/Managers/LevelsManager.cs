@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -149,7 +148,7 @@ public class LevelsManager : MonoBehaviour
 
 	public virtual string getUnitName(int _groupNum)
 	{
-		return RuntimeServices.op_Addition(RuntimeServices.op_Addition("\"", levelGroupArray[_groupNum - 1]), "\"");
+		return "\"" + levelGroupArray[_groupNum - 1] + "\"";
 	}
 
 	public virtual string getGroupName(int _groupNum)

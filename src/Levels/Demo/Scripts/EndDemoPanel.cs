@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 
 public enum endDemoPanelState{
 	fade,

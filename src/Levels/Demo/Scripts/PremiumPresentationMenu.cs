@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 public enum PremiumPresentationMenuState{
 	showCongratulation,
