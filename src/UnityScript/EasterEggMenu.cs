@@ -28,9 +28,9 @@ public class EasterEggMenu : MonoBehaviour
 		menus = (Menus)(gameObject.GetComponent("Menus"));
 		stateMenu = easterEggMenuState.show;
 		blueBackground = ((Background)(gameObject.AddComponent("Background")));
-		((Gui)blueBackground.init("Textures/Interface/blue_background", (float)0)).hide();
+		blueBackground.init("Textures/Interface/blue_background", 0).hide();
 		bootText = ((Text)(gameObject.AddComponent("Text")));
-		((Gui)bootText.init(new Vector3(0.5f, (float)0, 0.2f), string.Empty, Color.white, Screen.height / 42)).setPixelOffset(new Vector2((float)10, (float)10)).setAnchor(TextAnchor.LowerCenter).setAlignment(TextAlignment.Center).show();
+		bootText.init(new Vector3(0.5f, 0, 0.2f), string.Empty, Color.white, Screen.height / 42).setPixelOffset(new Vector2(10, 10)).setAnchor(TextAnchor.LowerCenter).setAlignment(TextAlignment.Center).show();
 		textShow = string.Empty;
 		underscore = string.Empty;
 		lastUpdate = 0;
@@ -83,7 +83,7 @@ public class EasterEggMenu : MonoBehaviour
 
 		if (state == easterEggMenuState.show)
 		{
-			if (((Gui)blueBackground).anim("show_background", typeAnimGui.fadeShow, 0.8f) != 0)
+			if (blueBackground.anim("show_background", typeAnimGui.fadeShow, 0.8f) != 0)
 			{
 				stateMenu = easterEggMenuState.boot;
 			}
@@ -158,11 +158,11 @@ public class EasterEggMenu : MonoBehaviour
 				lastUpdate = Time.time;
 			}
 
-			((Gui)bootText).setText(textShow + underscore);
+			bootText.setText(textShow + underscore);
 		}
 		else if (state == easterEggMenuState.returnMenu)
 		{
-			if (((Gui)blueBackground).anim("hide_background", typeAnimGui.fadeHide, 1) * ((Gui)bootText).anim("hide_menu", typeAnimGui.fadeHide, 0.6f) != 0)
+			if (blueBackground.anim("hide_background", typeAnimGui.fadeHide, 1) * bootText.anim("hide_menu", typeAnimGui.fadeHide, 0.6f) != 0)
 			{
 				changeMenu(menuType.MainMenu);
 			}
@@ -171,8 +171,8 @@ public class EasterEggMenu : MonoBehaviour
 
 	public virtual void changeMenu(menuType menu)
 	{
-		UnityEngine.Object.Destroy(((Gui)blueBackground).destroy());
-		UnityEngine.Object.Destroy(((Gui)bootText).destroy());
+		UnityEngine.Object.Destroy(blueBackground.destroy());
+		UnityEngine.Object.Destroy(bootText.destroy());
 
 		menus.setMenu(menu);
 	}

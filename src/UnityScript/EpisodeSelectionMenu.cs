@@ -32,15 +32,15 @@ public class EpisodeSelectionMenu : MonoBehaviour
 		stateMenu = episodeSelectionMenuState.show;
 		episodeNum = LevelsManager.DefaultLevelsManager().getOpenEpisode();
 		returnMenuButton = ((Text)(gameObject.AddComponent("Text")));
-		((Gui)returnMenuButton.init(new Vector3(0.5f, 0.1f, 0.1f), "Back", Color.black, Screen.height / 16)).hide();
+		returnMenuButton.init(new Vector3(0.5f, 0.1f, 0.1f), "Back", Color.black, Screen.height / 16).hide();
 		titleText = ((Text)(gameObject.AddComponent("Text")));
-		((Gui)titleText.init(new Vector3(0.5f, 0.9f, 0.1f), "Select Episode", Color.black, Screen.height / 10)).setFont("Fonts/latohairline").hide();
+		titleText.init(new Vector3(0.5f, 0.9f, 0.1f), "Select Episode", Color.black, Screen.height / 10).setFont("Fonts/latohairline").hide();
 		episodesArray = LevelsManager.DefaultLevelsManager().getLevelGroups();
-		levelsImage = new GuiSprite[((Array)episodesArray).Length];
-		levelsEtatImage = new GuiSprite[((Array)episodesArray).Length];
-		levelsBestImage = new GuiSprite[((Array)episodesArray).Length];
-		levelsTitle = new Text[((Array)episodesArray).Length];
-		levelsEpisodeTitle = new Text[((Array)episodesArray).Length];
+		levelsImage = new GuiSprite[episodesArray.Length];
+		levelsEtatImage = new GuiSprite[episodesArray.Length];
+		levelsBestImage = new GuiSprite[episodesArray.Length];
+		levelsTitle = new Text[episodesArray.Length];
+		levelsEpisodeTitle = new Text[episodesArray.Length];
 		int l = 2;
 		int q = 4;
 		float quaterWidth = Screen.width / 10f;
@@ -48,29 +48,29 @@ public class EpisodeSelectionMenu : MonoBehaviour
 		float border = (Screen.width / 32f);
 		int fontSize = Screen.width / 32;
 		int fontSizeSmall = Screen.width / 64;
-		for (int i = 0; i < ((Array)episodesArray).Length; i++)
+		for (int i = 0; i < episodesArray.Length; i++)
 		{
 			float x = 0.5f + 0.5f * border / Screen.width + (border + quaterWidth) * (i % (l * 1f) - l / 2) / Screen.width;
 			float y = 0.5f - 0.5f * border / (Screen.height) - (border + quaterHeight) * (i / l - q / 2) / (Screen.height);
 
 			levelsImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
-			((Gui)levelsImage[i].init(new Vector3(x, y, (float)0), "Textures/Levels/episode_" + (i + 1) + ((!LevelsManager.DefaultLevelsManager().getIsBlockGroup(i + 1)) ? ((!LevelsManager.DefaultLevelsManager().getIsUnlockGroup(i + 1)) ? "_lock" : string.Empty) : "_premium"), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
+			levelsImage[i].init(new Vector3(x, y, 0), "Textures/Levels/episode_" + (i + 1) + ((!LevelsManager.DefaultLevelsManager().getIsBlockGroup(i + 1)) ? ((!LevelsManager.DefaultLevelsManager().getIsUnlockGroup(i + 1)) ? "_lock" : string.Empty) : "_premium"), new Rect(0, -quaterHeight, quaterWidth, quaterHeight)).hide();
 
 			levelsEtatImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
-			((Gui)levelsEtatImage[i].init(new Vector3(x, y, (float)10), "Textures/Levels/episode_stars_" + LevelsManager.DefaultLevelsManager().getCountLevelsFinishedInGroup(1 + i), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
+			levelsEtatImage[i].init(new Vector3(x, y, 10), "Textures/Levels/episode_stars_" + LevelsManager.DefaultLevelsManager().getCountLevelsFinishedInGroup(1 + i), new Rect(0, -quaterHeight, quaterWidth, quaterHeight)).hide();
 
 			levelsBestImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
-			((Gui)levelsBestImage[i].init(new Vector3(x, y, (float)20), "Textures/Levels/episode_stars_best_" + LevelsManager.DefaultLevelsManager().getCountLevelsBestInGroup(1 + i), new Rect((float)0, -quaterHeight, quaterWidth, quaterHeight))).hide();
+			levelsBestImage[i].init(new Vector3(x, y, 20), "Textures/Levels/episode_stars_best_" + LevelsManager.DefaultLevelsManager().getCountLevelsBestInGroup(1 + i), new Rect(0, -quaterHeight, quaterWidth, quaterHeight)).hide();
 
 			float xText = (i % l == 0) ? (x - border / Screen.width) : (x + (quaterWidth + border) / Screen.width);
 			float yText = y;
 			levelsTitle[i] = ((Text)(gameObject.AddComponent("Text")));
-			((Gui)levelsTitle[i].init(new Vector3(xText, yText, (float)0), episodesArray[i], new Color32((byte)47, (byte)164, (byte)231, (byte)255), fontSize)).setAlignment((i % l == 0) ? TextAlignment.Right : TextAlignment.Left).setAnchor((i % l == 0) ? TextAnchor.UpperRight : TextAnchor.UpperLeft).hide();
+			levelsTitle[i].init(new Vector3(xText, yText, 0), episodesArray[i], new Color32(47, 164, 231, 255), fontSize).setAlignment((i % l == 0) ? TextAlignment.Right : TextAlignment.Left).setAnchor((i % l == 0) ? TextAnchor.UpperRight : TextAnchor.UpperLeft).hide();
 
 			float xTextEpi = xText;
 			float yTextEpi = y - quaterHeight / (Screen.height);
 			levelsEpisodeTitle[i] = ((Text)(gameObject.AddComponent("Text")));
-			((Gui)levelsEpisodeTitle[i].init(new Vector3(xTextEpi, yTextEpi, (float)0), "Episode " + (i + 1), Color.black, fontSizeSmall)).setAlignment((i % l == 0) ? TextAlignment.Right : TextAlignment.Left).setAnchor((i % l == 0) ? TextAnchor.LowerRight : TextAnchor.LowerLeft).hide();
+			levelsEpisodeTitle[i].init(new Vector3(xTextEpi, yTextEpi, 0), "Episode " + (i + 1), Color.black, fontSizeSmall).setAlignment((i % l == 0) ? TextAlignment.Right : TextAlignment.Left).setAnchor((i % l == 0) ? TextAnchor.LowerRight : TextAnchor.LowerLeft).hide();
 		}
 	}
 
@@ -80,7 +80,7 @@ public class EpisodeSelectionMenu : MonoBehaviour
 
 		if (state == episodeSelectionMenuState.show)
 		{
-			if (((Gui)returnMenuButton).anim("show_menu", typeAnimGui.slideVerticalShow, 0.5f) * ((Gui)titleText).anim("show_menu", typeAnimGui.slideInvertVerticalShow, 0.5f) * showIcon() != 0)
+			if (returnMenuButton.anim("show_menu", typeAnimGui.slideVerticalShow, 0.5f) * titleText.anim("show_menu", typeAnimGui.slideInvertVerticalShow, 0.5f) * showIcon() != 0)
 			{
 				stateMenu = episodeSelectionMenuState.wait;
 			}
@@ -94,9 +94,9 @@ public class EpisodeSelectionMenu : MonoBehaviour
 
 			if (Input.touchCount == 1)
 			{
-				if (((Gui)returnMenuButton).hitTest(Input.touches[0].position))
+				if (returnMenuButton.hitTest(Input.touches[0].position))
 				{
-					((Gui)returnMenuButton).pressDown();
+					returnMenuButton.pressDown();
 
 					if (Input.touches[0].phase == TouchPhase.Ended)
 					{
@@ -104,15 +104,15 @@ public class EpisodeSelectionMenu : MonoBehaviour
 					}
 				}
 
-				for (int i = 0; i < ((Array)episodesArray).Length; i++)
+				for (int i = 0; i < episodesArray.Length; i++)
 				{
-					if (((Gui)levelsImage[i]).hitTest(Input.touches[0].position) || ((Gui)levelsEtatImage[i]).hitTest(Input.touches[0].position) || ((Gui)levelsBestImage[i]).hitTest(Input.touches[0].position) || ((Gui)levelsTitle[i]).hitTest(Input.touches[0].position) || ((Gui)levelsEpisodeTitle[i]).hitTest(Input.touches[0].position))
+					if (levelsImage[i].hitTest(Input.touches[0].position) || levelsEtatImage[i].hitTest(Input.touches[0].position) || levelsBestImage[i].hitTest(Input.touches[0].position) || levelsTitle[i].hitTest(Input.touches[0].position) || levelsEpisodeTitle[i].hitTest(Input.touches[0].position))
 					{
-						((Gui)levelsImage[i]).pressDown();
-						((Gui)levelsEtatImage[i]).pressDown(false);
-						((Gui)levelsBestImage[i]).pressDown(false);
-						((Gui)levelsTitle[i]).pressDown(false);
-						((Gui)levelsEpisodeTitle[i]).pressDown(false);
+						levelsImage[i].pressDown();
+						levelsEtatImage[i].pressDown(false);
+						levelsBestImage[i].pressDown(false);
+						levelsTitle[i].pressDown(false);
+						levelsEpisodeTitle[i].pressDown(false);
 
 						if (Input.touches[0].phase == TouchPhase.Ended)
 						{
@@ -137,28 +137,28 @@ public class EpisodeSelectionMenu : MonoBehaviour
 		}
 		else if (state == episodeSelectionMenuState.openEpisode)
 		{
-			if (((Gui)returnMenuButton).anim("hide_menu", typeAnimGui.slideVerticalHide, 0.5f) * ((Gui)titleText).anim("hide_menu", typeAnimGui.slideInvertVerticalHide, 0.5f) * hideIcon() != 0)
+			if (returnMenuButton.anim("hide_menu", typeAnimGui.slideVerticalHide, 0.5f) * titleText.anim("hide_menu", typeAnimGui.slideInvertVerticalHide, 0.5f) * hideIcon() != 0)
 			{
 				changeMenu(menuType.LevelSelectionMenu);
 			}
 		}
 		else if (state == episodeSelectionMenuState.openMoreUnlockMenu)
 		{
-			if (((Gui)returnMenuButton).anim("hide_menu", typeAnimGui.slideVerticalHide, 0.5f) * ((Gui)titleText).anim("hide_menu", typeAnimGui.slideInvertVerticalHide, 0.5f) * hideIcon() != 0)
+			if (returnMenuButton.anim("hide_menu", typeAnimGui.slideVerticalHide, 0.5f) * titleText.anim("hide_menu", typeAnimGui.slideInvertVerticalHide, 0.5f) * hideIcon() != 0)
 			{
 				changeMenu(menuType.MoreUnlockMenu);
 			}
 		}
 		else if (state == episodeSelectionMenuState.openPremiumPresentationMenu)
 		{
-			if (((Gui)returnMenuButton).anim("hide_menu", typeAnimGui.slideVerticalHide, 0.5f) * ((Gui)titleText).anim("hide_menu", typeAnimGui.slideInvertVerticalHide, 0.5f) * hideIcon() != 0)
+			if (returnMenuButton.anim("hide_menu", typeAnimGui.slideVerticalHide, 0.5f) * titleText.anim("hide_menu", typeAnimGui.slideInvertVerticalHide, 0.5f) * hideIcon() != 0)
 			{
 				changeMenu(menuType.PremiumPresentationMenu);
 			}
 		}
 		else if (state == episodeSelectionMenuState.returnMenu)
 		{
-			if (((Gui)returnMenuButton).anim("hide_menu", typeAnimGui.slideVerticalHide, 0.5f) * ((Gui)titleText).anim("hide_menu", typeAnimGui.slideInvertVerticalHide, 0.5f) * hideIcon() != 0)
+			if (returnMenuButton.anim("hide_menu", typeAnimGui.slideVerticalHide, 0.5f) * titleText.anim("hide_menu", typeAnimGui.slideInvertVerticalHide, 0.5f) * hideIcon() != 0)
 			{
 				changeMenu(menuType.MainMenu);
 			}
@@ -169,15 +169,15 @@ public class EpisodeSelectionMenu : MonoBehaviour
 	{
 		int r = 0;
 
-		for (int i = 0; i < ((Array)episodesArray).Length; i++)
+		for (int i = 0; i < episodesArray.Length; i++)
 		{
-			if (((Gui)levelsImage[i]).anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) * ((Gui)levelsEtatImage[i]).anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) * ((Gui)levelsBestImage[i]).anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) * ((Gui)levelsTitle[i]).anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) * ((Gui)levelsEpisodeTitle[i]).anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) != 0)
+			if (levelsImage[i].anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) * levelsEtatImage[i].anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) * levelsBestImage[i].anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) * levelsTitle[i].anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) * levelsEpisodeTitle[i].anim("show_menu", typeAnimGui.slideHorizontalShow, 0.25f + 0.05f * i) != 0)
 			{
 				r += 1;
 			}
 		}
 
-		if (r != ((Array)episodesArray).Length)
+		if (r != episodesArray.Length)
 		{
 			return 0;
 		}
@@ -189,15 +189,15 @@ public class EpisodeSelectionMenu : MonoBehaviour
 	{
 		int r = 0;
 
-		for (int i = 0; i < ((Array)episodesArray).Length; i++)
+		for (int i = 0; i < episodesArray.Length; i++)
 		{
-			if (((Gui)levelsImage[i]).anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) * ((Gui)levelsEtatImage[i]).anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) * ((Gui)levelsBestImage[i]).anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) * ((Gui)levelsTitle[i]).anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) * ((Gui)levelsEpisodeTitle[i]).anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) != 0)
+			if (levelsImage[i].anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) * levelsEtatImage[i].anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) * levelsBestImage[i].anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) * levelsTitle[i].anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) * levelsEpisodeTitle[i].anim("hide_menu", typeAnimGui.slideInvertHorizontalHide, 0.25f + 0.05f * i) != 0)
 			{
 				r += 1;
 			}
 		}
 
-		if (r != ((Array)episodesArray).Length)
+		if (r != episodesArray.Length)
 		{
 			return 0;
 		}
@@ -207,15 +207,15 @@ public class EpisodeSelectionMenu : MonoBehaviour
 
 	public virtual void changeMenu(menuType menu)
 	{
-		UnityEngine.Object.Destroy(((Gui)returnMenuButton).destroy());
-		UnityEngine.Object.Destroy(((Gui)titleText).destroy());
-		for (int i = 0; i < ((Array)episodesArray).Length; i++)
+		UnityEngine.Object.Destroy(returnMenuButton.destroy());
+		UnityEngine.Object.Destroy(titleText.destroy());
+		for (int i = 0; i < episodesArray.Length; i++)
 		{
-			UnityEngine.Object.Destroy(((Gui)levelsImage[i]).destroy());
-			UnityEngine.Object.Destroy(((Gui)levelsEtatImage[i]).destroy());
-			UnityEngine.Object.Destroy(((Gui)levelsBestImage[i]).destroy());
-			UnityEngine.Object.Destroy(((Gui)levelsTitle[i]).destroy());
-			UnityEngine.Object.Destroy(((Gui)levelsEpisodeTitle[i]).destroy());
+			UnityEngine.Object.Destroy(levelsImage[i].destroy());
+			UnityEngine.Object.Destroy(levelsEtatImage[i].destroy());
+			UnityEngine.Object.Destroy(levelsBestImage[i].destroy());
+			UnityEngine.Object.Destroy(levelsTitle[i].destroy());
+			UnityEngine.Object.Destroy(levelsEpisodeTitle[i].destroy());
 		}
 		menus.setMenu(menu);
 	}
