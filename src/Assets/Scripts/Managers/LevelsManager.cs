@@ -39,111 +39,92 @@ public class LevelsManager : MonoBehaviour
 
 	public virtual Level[] getLevelsInGroup(int _groupNum)
 	{
-		Level[] array = null;
-		array = new Level[8];
-		int num = 0;
-		Level[] array2 = levelArray;
-		int i = 0;
-		for (int length = array2.Length; i < length; i++)
+		Level[] levelsInGroup = new Level[8];
+		int count = 0;
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			if (array2[i].getGroup() == _groupNum)
+			if (levelArray[i].getGroup() == _groupNum)
 			{
-				array[num] = array2[i];
-				num++;
+				levelsInGroup[count] = levelArray[i];
+				count++;
 			}
 		}
-		return array;
+		return levelsInGroup;
 	}
 
 	public virtual int getCountLevelsFinishedInGroup(int _groupNum)
 	{
-		int num = 0;
-		Level[] array = levelArray;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		int count = 0;
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			if (array[i].getGroup() == _groupNum && array[i].getIsFinish())
+			if (levelArray[i].getGroup() == _groupNum && levelArray[i].getIsFinish())
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public virtual int getCountLevelsBestInGroup(int _groupNum)
 	{
-		int num = 0;
-		Level[] array = levelArray;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		int count = 0;
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			if (array[i].getGroup() == _groupNum && array[i].getIsBest())
+			if (levelArray[i].getGroup() == _groupNum && levelArray[i].getIsBest())
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public virtual bool getIsUnlockGroup(int _groupNum)
 	{
-		bool flag = true;
-		Level[] array = levelArray;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		bool unlocked = true;
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			if (array[i].getGroup() == _groupNum)
+			if (levelArray[i].getGroup() == _groupNum)
 			{
-				bool flag2 = flag;
-				if (flag)
+				if (unlocked)
 				{
-					flag2 = array[i].getIsUnlocked();
+					unlocked = levelArray[i].getIsUnlocked();
 				}
-				flag = flag2;
 			}
 		}
-		return flag;
+		return unlocked;
 	}
 
 	public virtual bool getIsBlockGroup(int _groupNum)
 	{
-		bool flag = true;
-		Level[] array = levelArray;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		bool unblocked = true;
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			if (array[i].getGroup() == _groupNum)
+			if (levelArray[i].getGroup() == _groupNum)
 			{
-				bool flag2 = flag;
-				if (flag)
+				if (unblocked)
 				{
-					flag2 = !array[i].getIsBlock();
+					unblocked = !levelArray[i].getIsBlock();
 				}
-				flag = flag2;
 			}
 		}
-		return !flag;
+		return !unblocked;
 	}
 
 	public virtual bool setUnlockGroup(int _groupNum)
 	{
-		bool flag = false;
-		Level[] array = levelArray;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		bool wasUnlocked = false;
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			if (array[i].getGroup() == _groupNum)
+			if (levelArray[i].getGroup() == _groupNum)
 			{
-				bool flag2 = flag;
-				if (!flag)
+				if (!wasUnlocked)
 				{
-					flag2 = array[i].getIsUnlocked();
+					wasUnlocked = levelArray[i].getIsUnlocked();
 				}
-				flag = flag2;
-				array[i].setIsUnlocked(true);
+				levelArray[i].setIsUnlocked(true);
 			}
 		}
-		return !flag;
+		return !wasUnlocked;
 	}
 
 	public virtual string getUnitName(int _groupNum)
@@ -158,13 +139,11 @@ public class LevelsManager : MonoBehaviour
 
 	public virtual Level getLevel(int _levelNum)
 	{
-		Level[] array = levelArray;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			if (array[i].getNum() == _levelNum)
+			if (levelArray[i].getNum() == _levelNum)
 			{
-				return array[i];
+				return levelArray[i];
 			}
 		}
 		return new Level("error", 0, "error", string.Empty, 0, false, new moveType[0]);
@@ -1342,15 +1321,13 @@ public class LevelsManager : MonoBehaviour
 	public virtual int unlockLevel()
 	{
 		int result = -42;
-		int num = 0;
-		string[] array = levelGroupArray;
-		int i = 0;
-		for (int num2 = array.Length; i < num2; i++)
+		int groupNum = 0;
+		for (int i = 0; i < levelGroupArray.Length; i++)
 		{
-			num++;
-			if (getCountLevelsFinishedInGroup(num) >= 6 && num + 1 <= levelGroupArray.Length && setUnlockGroup(num + 1))
+			groupNum++;
+			if (getCountLevelsFinishedInGroup(groupNum) >= 6 && groupNum + 1 <= levelGroupArray.Length && setUnlockGroup(groupNum + 1))
 			{
-				result = num + 1;
+				result = groupNum + 1;
 			}
 		}
 		return result;
@@ -1358,11 +1335,9 @@ public class LevelsManager : MonoBehaviour
 
 	public virtual bool levelExist(int _levelNum)
 	{
-		Level[] array = levelArray;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			if (array[i].getNum() == _levelNum)
+			if (levelArray[i].getNum() == _levelNum)
 			{
 				return true;
 			}
@@ -1372,11 +1347,9 @@ public class LevelsManager : MonoBehaviour
 
 	public virtual void clearLevels()
 	{
-		Level[] array = levelArray;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		for (int i = 0; i < levelArray.Length; i++)
 		{
-			array[i].clear();
+			levelArray[i].clear();
 		}
 		PlayerPrefs.SetInt("NbrCubotSolution", 0);
 		setUnlockGroup(1);
@@ -1384,20 +1357,18 @@ public class LevelsManager : MonoBehaviour
 
 	public virtual int lastUnlocked()
 	{
-		int result = default(int);
-		for (int num = levelGroupArray.Length - 1; num >= 0; num--)
+		int result = 0;
+		for (int i = levelGroupArray.Length - 1; i >= 0; i--)
 		{
-			int num2 = num + 1;
-			if (getIsUnlockGroup(num2) && !getIsBlockGroup(num2))
+			int groupNum = i + 1;
+			if (getIsUnlockGroup(groupNum) && !getIsBlockGroup(groupNum))
 			{
-				Level[] levelsInGroup = getLevelsInGroup(num2);
-				Level[] array = levelsInGroup;
-				int i = 0;
-				for (int length = array.Length; i < length; i++)
+				Level[] levelsInGroup = getLevelsInGroup(groupNum);
+				for (int j = 0; j < levelsInGroup.Length; j++)
 				{
-					if (!array[i].getIsFinish())
+					if (!levelsInGroup[j].getIsFinish())
 					{
-						result = array[i].getNum();
+						result = levelsInGroup[j].getNum();
 						break;
 					}
 				}
@@ -1409,12 +1380,12 @@ public class LevelsManager : MonoBehaviour
 
 	public virtual int lastUnlockedGroup()
 	{
-		int result = default(int);
-		for (int num = levelGroupArray.Length - 1; num >= 0; num--)
+		int result = 0;
+		for (int i = levelGroupArray.Length - 1; i >= 0; i--)
 		{
-			if (getIsUnlockGroup(num))
+			if (getIsUnlockGroup(i))
 			{
-				result = num;
+				result = i;
 				break;
 			}
 		}
@@ -1456,24 +1427,24 @@ public class LevelsManager : MonoBehaviour
 
 	public virtual int getCumulatePlayerScore(int _numStart, int _num)
 	{
-		int num = 0;
-		int num2 = 0;
+		int score = 0;
+		int nbrMove = 0;
 		for (int i = _numStart; i < _num; i++)
 		{
-			num2 = levelArray[i].getIsFinishNbrMove();
-			num += (num2 == 0) ? 1000 : num2;
+			nbrMove = levelArray[i].getIsFinishNbrMove();
+			score += (nbrMove == 0) ? 1000 : nbrMove;
 		}
-		return num;
+		return score;
 	}
 
 	public virtual int getCumulateDevScore(int _numStart, int _num)
 	{
-		int num = 0;
+		int score = 0;
 		for (int i = _numStart; i < _num; i++)
 		{
-			num += levelArray[i].getIsWorldFinishNbrMove();
+			score += levelArray[i].getIsWorldFinishNbrMove();
 		}
-		return num;
+		return score;
 	}
 
 	public virtual void addCubot(int _value)
