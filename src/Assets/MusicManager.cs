@@ -54,47 +54,47 @@ public class MusicManager : MonoBehaviour
 
 	public virtual void playMusic(AudioClip _music)
 	{
-		bool flag = false;
+		bool justStarted = false;
 		foreach (AudioSource sound in musicManagerSoundComponent)
 		{
 			if (sound.clip == _music && !(sound.time > 0.1f))
 			{
-				flag = true;
+				justStarted = true;
 			}
 		}
-		if (!flag)
+		if (!justStarted)
 		{
-			AudioSource val2 = (AudioSource)musicManagerObject.AddComponent(typeof(AudioSource));
-			val2.clip = _music;
-			val2.Play();
-			val2.volume = 0.5f;
-			musicManagerSoundComponent.Add(val2);
+			AudioSource newSound = (AudioSource)musicManagerObject.AddComponent(typeof(AudioSource));
+			newSound.clip = _music;
+			newSound.Play();
+			newSound.volume = 0.5f;
+			musicManagerSoundComponent.Add(newSound);
 		}
 	}
 
 	public virtual void Awake()
 	{
 		loopMusic = Resources.Load("Sounds/Music_Loop_Wisps_Of_Whorls") as AudioClip;
-		int num;
+		int musicActivateValue;
 		if (!PlayerPrefs.HasKey("music_activate"))
 		{
-			num = 1;
+			musicActivateValue = 1;
 		}
 		else
 		{
-			num = ((PlayerPrefs.GetInt("music_activate") != 0) ? 1 : 0);
+			musicActivateValue = ((PlayerPrefs.GetInt("music_activate") != 0) ? 1 : 0);
 		}
-		musicActivate = (byte)num != 0;
-		int num2;
+		musicActivate = musicActivateValue != 0;
+		int soundActivateValue;
 		if (!PlayerPrefs.HasKey("sound_activate"))
 		{
-			num2 = 1;
+			soundActivateValue = 1;
 		}
 		else
 		{
-			num2 = ((PlayerPrefs.GetInt("sound_activate") != 0) ? 1 : 0);
+			soundActivateValue = ((PlayerPrefs.GetInt("sound_activate") != 0) ? 1 : 0);
 		}
-		soundActivate = (byte)num2 != 0;
+		soundActivate = soundActivateValue != 0;
 		playedLoop = false;
 	}
 
@@ -112,7 +112,7 @@ public class MusicManager : MonoBehaviour
 		{
 			loopMusicManagerSoundComponent.Pause();
 		}
-		ArrayList arrayList = new ArrayList();
+		ArrayList removedSounds = new ArrayList();
 		if (soundActivate)
 		{
 			foreach (AudioSource sound in musicManagerSoundComponent)
@@ -120,7 +120,7 @@ public class MusicManager : MonoBehaviour
 				if (!sound.isPlaying)
 				{
 					Destroy(sound);
-					arrayList.Add(sound);
+					removedSounds.Add(sound);
 				}
 			}
 		}
@@ -130,10 +130,10 @@ public class MusicManager : MonoBehaviour
 			{
 				sound.Pause();
 				Destroy(sound);
-				arrayList.Add(sound);
+				removedSounds.Add(sound);
 			}
 		}
-		foreach (AudioSource sound in arrayList)
+		foreach (AudioSource sound in removedSounds)
 		{
 			musicManagerSoundComponent.Remove(sound);
 		}
