@@ -61,103 +61,103 @@ public class TouchControlsManager : MonoBehaviour
 		else
 		{
 			Touch[] touches = Input.touches;
-			int num = 0;
-			Touch val = default(Touch);
-			bool flag = false;
-			bool flag2 = false;
+			int i = 0;
+			Touch touch = default(Touch);
+			bool firstFingerFound = false;
+			bool secondFingerFound = false;
 			if (state == touchState.WaitingFirstTouch)
 			{
-				num = 0;
-				while (num < touchCount)
+				i = 0;
+				while (i < touchCount)
 				{
-					val = touches[num];
-					if (val.phase != TouchPhase.Ended && val.phase != TouchPhase.Canceled)
+					touch = touches[i];
+					if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
 					{
 						state = touchState.WaitingSecondTouch;
 						firstTouchTime = Time.time;
-						fingerDown[0] = val.fingerId;
-						fingerDownPosition[0] = val.position;
+						fingerDown[0] = touch.fingerId;
+						fingerDownPosition[0] = touch.position;
 						fingerDownFrame[0] = Time.frameCount;
 						break;
 					}
-					num += 1;
+					i += 1;
 				}
 			}
 			if (state == touchState.WaitingSecondTouch)
 			{
-				num = 0;
-				while (num < touchCount)
+				i = 0;
+				while (i < touchCount)
 				{
-					val = touches[num];
-					if (val.phase != TouchPhase.Ended && val.phase != TouchPhase.Canceled && touchCount >= 2 && val.fingerId != fingerDown[0])
+					touch = touches[i];
+					if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled && touchCount >= 2 && touch.fingerId != fingerDown[0])
 					{
 						state = touchState.WaitingTwoFingerMovement;
-						fingerDown[1] = val.fingerId;
-						fingerDownPosition[1] = val.position;
+						fingerDown[1] = touch.fingerId;
+						fingerDownPosition[1] = touch.position;
 						fingerDownFrame[1] = Time.frameCount;
 						break;
 					}
-					num += 1;
+					i += 1;
 				}
-				if (state == touchState.WaitingSecondTouch && !(Time.time <= firstTouchTime + minimumTimeUntilMove) && val.fingerId == fingerDown[0])
+				if (state == touchState.WaitingSecondTouch && !(Time.time <= firstTouchTime + minimumTimeUntilMove) && touch.fingerId == fingerDown[0])
 				{
 					state = touchState.WaitingOneFingerMovement;
 				}
-				if (state == touchState.WaitingSecondTouch && !(Time.time >= firstTouchTime + minimumTimeUntilMove) && val.fingerId == fingerDown[0] && (val.phase == TouchPhase.Ended || val.phase == TouchPhase.Canceled))
+				if (state == touchState.WaitingSecondTouch && !(Time.time >= firstTouchTime + minimumTimeUntilMove) && touch.fingerId == fingerDown[0] && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
 				{
 					state = touchState.TapOneFinger;
 				}
 			}
 			if (state == touchState.WaitingOneFingerMovement || state == touchState.SwipeOneFinger)
 			{
-				num = 0;
-				while (num < touchCount)
+				i = 0;
+				while (i < touchCount)
 				{
-					val = touches[num];
-					if (val.phase == TouchPhase.Moved || val.phase == TouchPhase.Stationary || val.phase == TouchPhase.Ended)
+					touch = touches[i];
+					if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Ended)
 					{
-						if (val.fingerId == fingerDown[0])
+						if (touch.fingerId == fingerDown[0])
 						{
-							fingerTouch[0] = val;
-							flag = true;
+							fingerTouch[0] = touch;
+							firstFingerFound = true;
 						}
-						else if (val.fingerId == fingerDown[1])
+						else if (touch.fingerId == fingerDown[1])
 						{
-							fingerTouch[1] = val;
-							flag2 = true;
+							fingerTouch[1] = touch;
+							secondFingerFound = true;
 						}
 					}
-					else if (val.phase == TouchPhase.Began)
+					else if (touch.phase == TouchPhase.Began)
 					{
-						if (val.fingerId == fingerDown[0] && fingerDownFrame[0] == Time.frameCount)
+						if (touch.fingerId == fingerDown[0] && fingerDownFrame[0] == Time.frameCount)
 						{
-							fingerTouch[0] = val;
-							flag = true;
+							fingerTouch[0] = touch;
+							firstFingerFound = true;
 						}
-						if (val.fingerId == fingerDown[1] && fingerDownFrame[1] == Time.frameCount)
+						if (touch.fingerId == fingerDown[1] && fingerDownFrame[1] == Time.frameCount)
 						{
-							fingerTouch[1] = val;
-							flag2 = true;
+							fingerTouch[1] = touch;
+							secondFingerFound = true;
 						}
-						else if (val.fingerId != fingerDown[0] && val.fingerId != fingerDown[1])
+						else if (touch.fingerId != fingerDown[0] && touch.fingerId != fingerDown[1])
 						{
-							if (!flag)
+							if (!firstFingerFound)
 							{
-								fingerDown[0] = val.fingerId;
-								fingerTouch[0] = val;
-								flag = true;
+								fingerDown[0] = touch.fingerId;
+								fingerTouch[0] = touch;
+								firstFingerFound = true;
 							}
-							else if (!flag2)
+							else if (!secondFingerFound)
 							{
-								fingerDown[1] = val.fingerId;
-								fingerTouch[1] = val;
-								flag2 = true;
+								fingerDown[1] = touch.fingerId;
+								fingerTouch[1] = touch;
+								secondFingerFound = true;
 							}
 						}
 					}
-					num += 1;
+					i += 1;
 				}
-				if (!flag || flag2)
+				if (!firstFingerFound || secondFingerFound)
 				{
 					state = touchState.WaitingNoFinger;
 				}
@@ -165,132 +165,132 @@ public class TouchControlsManager : MonoBehaviour
 				{
 					state = touchState.SwipeOneFinger;
 				}
-				else if (val.phase == TouchPhase.Moved)
+				else if (touch.phase == TouchPhase.Moved)
 				{
 					state = touchState.SwipeOneFinger;
 				}
-				else if (val.fingerId == fingerDown[0] && val.phase == TouchPhase.Ended)
+				else if (touch.fingerId == fingerDown[0] && touch.phase == TouchPhase.Ended)
 				{
 					state = touchState.TapOneFinger;
 				}
 			}
 			if (state == touchState.WaitingTwoFingerMovement || state == touchState.SwipeTwoFinger || state == touchState.PinchTwoFinger || state == touchState.RotateTwoFinger)
 			{
-				num = 0;
-				while (num < touchCount)
+				i = 0;
+				while (i < touchCount)
 				{
-					val = touches[num];
-					if (val.phase == TouchPhase.Moved || val.phase == TouchPhase.Stationary || val.phase == TouchPhase.Ended)
+					touch = touches[i];
+					if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Ended)
 					{
-						if (val.fingerId == fingerDown[0])
+						if (touch.fingerId == fingerDown[0])
 						{
-							fingerTouch[0] = val;
-							flag = true;
+							fingerTouch[0] = touch;
+							firstFingerFound = true;
 						}
-						else if (val.fingerId == fingerDown[1])
+						else if (touch.fingerId == fingerDown[1])
 						{
-							fingerTouch[1] = val;
-							flag2 = true;
+							fingerTouch[1] = touch;
+							secondFingerFound = true;
 						}
 					}
-					else if (val.phase == TouchPhase.Began)
+					else if (touch.phase == TouchPhase.Began)
 					{
-						if (val.fingerId == fingerDown[0] && fingerDownFrame[0] == Time.frameCount)
+						if (touch.fingerId == fingerDown[0] && fingerDownFrame[0] == Time.frameCount)
 						{
-							fingerTouch[0] = val;
-							flag = true;
+							fingerTouch[0] = touch;
+							firstFingerFound = true;
 						}
-						if (val.fingerId == fingerDown[1] && fingerDownFrame[1] == Time.frameCount)
+						if (touch.fingerId == fingerDown[1] && fingerDownFrame[1] == Time.frameCount)
 						{
-							fingerTouch[1] = val;
-							flag2 = true;
+							fingerTouch[1] = touch;
+							secondFingerFound = true;
 						}
-						else if (val.fingerId != fingerDown[0] && val.fingerId != fingerDown[1])
+						else if (touch.fingerId != fingerDown[0] && touch.fingerId != fingerDown[1])
 						{
-							if (!flag)
+							if (!firstFingerFound)
 							{
-								fingerDown[0] = val.fingerId;
-								fingerTouch[0] = val;
-								flag = true;
+								fingerDown[0] = touch.fingerId;
+								fingerTouch[0] = touch;
+								firstFingerFound = true;
 							}
-							else if (!flag2)
+							else if (!secondFingerFound)
 							{
-								fingerDown[1] = val.fingerId;
-								fingerTouch[1] = val;
-								flag2 = true;
+								fingerDown[1] = touch.fingerId;
+								fingerTouch[1] = touch;
+								secondFingerFound = true;
 							}
 						}
 					}
-					num += 1;
+					i += 1;
 				}
-				if (!flag || !flag2)
+				if (!firstFingerFound || !secondFingerFound)
 				{
 					if (!(Time.time <= firstTouchTime + minimumTimeUntilMove))
 					{
 						state = touchState.WaitingNoFinger;
 					}
-					else if (!flag && !flag2)
+					else if (!firstFingerFound && !secondFingerFound)
 					{
 						state = touchState.TapTwoFinger;
 					}
 				}
 				else
 				{
-					Vector2 vector = saveLastVector;
-					if (vector == Vector2.zero)
+					Vector2 lastVector = saveLastVector;
+					if (lastVector == Vector2.zero)
 					{
-						vector = fingerTouch[1].position - fingerTouch[0].position;
+						lastVector = fingerTouch[1].position - fingerTouch[0].position;
 					}
-					Vector2 vector2 = fingerTouch[1].position - fingerTouch[0].position;
-					if (saveLastVector != vector2)
+					Vector2 fingersVector = fingerTouch[1].position - fingerTouch[0].position;
+					if (saveLastVector != fingersVector)
 					{
-						saveLastVector = vector2;
+						saveLastVector = fingersVector;
 					}
-					Vector2 vector3 = saveLastPosition;
-					if (vector3 == Vector2.zero)
+					Vector2 lastPosition = saveLastPosition;
+					if (lastPosition == Vector2.zero)
 					{
-						vector3 = (fingerTouch[0].position + fingerTouch[1].position) / 2f;
+						lastPosition = (fingerTouch[0].position + fingerTouch[1].position) / 2f;
 					}
-					Vector2 vector4 = (fingerTouch[0].position + fingerTouch[1].position) / 2f;
-					if (saveLastPosition != vector4)
+					Vector2 fingersPosition = (fingerTouch[0].position + fingerTouch[1].position) / 2f;
+					if (saveLastPosition != fingersPosition)
 					{
-						saveLastPosition = vector4;
+						saveLastPosition = fingersPosition;
 					}
-					Vector2 normalized = vector / vector.magnitude;
-					Vector2 normalized2 = vector2 / vector2.magnitude;
-					float num2 = Vector2.Dot(normalized2, normalized);
-					Vector2 vector5 = vector3 - vector4;
-					float num3 = vector5.magnitude * swipeDelta;
-					float num4 = vector.magnitude - vector2.magnitude;
-					float num5 = Mathf.Abs(num4 * pinchDelta);
-					float num6 = 0f;
-					if (!(num2 >= 1f))
+					Vector2 lastDirection = lastVector / lastVector.magnitude;
+					Vector2 fingersDirection = fingersVector / fingersVector.magnitude;
+					float dot = Vector2.Dot(fingersDirection, lastDirection);
+					Vector2 positionDelta = lastPosition - fingersPosition;
+					float swipeValue = positionDelta.magnitude * swipeDelta;
+					float distanceDelta = lastVector.magnitude - fingersVector.magnitude;
+					float pinchValue = Mathf.Abs(distanceDelta * pinchDelta);
+					float rotateValue = 0f;
+					if (!(dot >= 1f))
 					{
-						float num7 = Mathf.Acos(num2);
-						Vector3 val2 = new Vector3(vector2.x, vector2.y);
-						Vector3 val3 = new Vector3(vector.x, vector.y);
-						float z = Vector3.Cross(val2, val3).normalized.z;
-						num6 = Mathf.Abs(num7 * 57.29578f * z * rotateDelta);
+						float angle = Mathf.Acos(dot);
+						Vector3 fingersVector3 = new Vector3(fingersVector.x, fingersVector.y);
+						Vector3 lastVector3 = new Vector3(lastVector.x, lastVector.y);
+						float z = Vector3.Cross(fingersVector3, lastVector3).normalized.z;
+						rotateValue = Mathf.Abs(angle * Mathf.Rad2Deg * z * rotateDelta);
 					}
 					if (state == touchState.SwipeTwoFinger)
 					{
-						num3 *= 2f;
+						swipeValue *= 2f;
 					}
 					if (state == touchState.PinchTwoFinger)
 					{
-						num5 *= 2f;
+						pinchValue *= 2f;
 					}
 					if (state == touchState.RotateTwoFinger)
 					{
-						num6 *= 2f;
+						rotateValue *= 2f;
 					}
-					if (num3 != 0f || num5 != 0f || num6 != 0f)
+					if (swipeValue != 0f || pinchValue != 0f || rotateValue != 0f)
 					{
-						if (!(num3 < num5) && !(num3 < num6))
+						if (!(swipeValue < pinchValue) && !(swipeValue < rotateValue))
 						{
 							state = touchState.SwipeTwoFinger;
 						}
-						else if (!(num5 < num3) && !(num5 < num6))
+						else if (!(pinchValue < swipeValue) && !(pinchValue < rotateValue))
 						{
 							state = touchState.PinchTwoFinger;
 						}
@@ -304,10 +304,10 @@ public class TouchControlsManager : MonoBehaviour
 		}
 		if (state != touchState.WaitingFirstTouch && state != touchState.WaitingSecondTouch && state != touchState.WaitingOneFingerMovement && state != touchState.WaitingTwoFingerMovement && state != touchState.WaitingNoFinger)
 		{
-			ArrayList arrayList = new ArrayList();
-			arrayList.Add(state);
-			arrayList.Add(fingerTouch);
-			NotificationCenter.DefaultCenter().PostNotification(this, "NotificationTouchState", arrayList);
+			ArrayList notificationData = new ArrayList();
+			notificationData.Add(state);
+			notificationData.Add(fingerTouch);
+			NotificationCenter.DefaultCenter().PostNotification(this, "NotificationTouchState", notificationData);
 		}
 	}
 

@@ -85,6 +85,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180);
+		public const float Rad2Deg = (float)(180 / Math.PI);
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
