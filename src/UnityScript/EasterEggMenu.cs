@@ -176,8 +176,4 @@ public class EasterEggMenu : MonoBehaviour
 
 		menus.setMenu(menu);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

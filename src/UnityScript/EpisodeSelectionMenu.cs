@@ -219,8 +219,4 @@ public class EpisodeSelectionMenu : MonoBehaviour
 		}
 		menus.setMenu(menu);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

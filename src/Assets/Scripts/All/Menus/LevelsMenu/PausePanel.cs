@@ -377,7 +377,4 @@ public class PausePanel : MonoBehaviour
 		
 		game.onResumeGame();
 	}
-	
-	public virtual void Main(){
-	}
 }

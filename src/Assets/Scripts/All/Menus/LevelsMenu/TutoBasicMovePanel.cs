@@ -75,7 +75,4 @@ public class TutoBasicMovePanel : MonoBehaviour
 		
 		panels.changePanel();
 	}
-	
-	public virtual void Main(){
-	}
 }
