@@ -6,17 +6,17 @@ public class AnimationGui
 {
 	public static float backBoth(float t, float b, float c, float d)
 	{
-		float num = 2.5949094f;
+		float overshoot = 2.5949094f;
 		t /= d / 2f;
 		float result;
 		if (!(t >= 1f))
 		{
-			result = c / 2f * (t * t * ((num + 1f) * t - num)) + b;
+			result = c / 2f * (t * t * ((overshoot + 1f) * t - overshoot)) + b;
 		}
 		else
 		{
 			t -= 2f;
-			result = c / 2f * (t * t * ((num + 1f) * t + num) + 2f) + b;
+			result = c / 2f * (t * t * ((overshoot + 1f) * t + overshoot) + 2f) + b;
 		}
 		return result;
 	}

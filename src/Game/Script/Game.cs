@@ -64,10 +64,10 @@ public class Game : MonoBehaviour
   	if(gameRunning)
 	{
 		var nbrCubotFinish = 0;
-		var array = stage.getCubots();
+		var cubots = stage.getCubots();
 		cubotsReady = true;
 
-		foreach(EntityCubot moveCubot in array)
+		foreach(EntityCubot moveCubot in cubots)
 		{
 			if(moveCubot.getIsMoving() || moveCubot.getIsAnimating() || moveCubot.getIsTeleport())
 			{

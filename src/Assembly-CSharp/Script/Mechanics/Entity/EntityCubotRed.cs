@@ -74,8 +74,8 @@ public class EntityCubotRed : EntityCubot
 
 		mFall = -1;
 
-		var arrayList = mGame.getStage().getInteractiveEntitiesAt(mGameObject.transform.position);
-		foreach(EntityInteractive inter in arrayList)
+		var interactiveEntities = mGame.getStage().getInteractiveEntitiesAt(mGameObject.transform.position);
+		foreach(EntityInteractive inter in interactiveEntities)
 		{
 			if(getId() != inter.getId() && inter.getCollide() && inter.getType() == entityType.Cubot)
 			{

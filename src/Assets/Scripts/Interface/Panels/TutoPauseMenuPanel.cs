@@ -137,7 +137,7 @@ public class TutoPauseMenuPanel : MonoBehaviour
 		if(notification.data != null)
 		{
 			ArrayList tabs = (ArrayList)notification.data;
-			touchState _touchState = (touchState)(object)tabs[0];
+			touchState _touchState = (touchState)tabs[0];
 			
 
 			if(_touchState == touchState.TapOneFinger)
