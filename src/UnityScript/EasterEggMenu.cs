@@ -25,11 +25,11 @@ public class EasterEggMenu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		menus = (Menus)(gameObject.GetComponent("Menus"));
+		menus = (Menus)gameObject.GetComponent("Menus");
 		stateMenu = easterEggMenuState.show;
-		blueBackground = ((Background)(gameObject.AddComponent("Background")));
+		blueBackground = (Background)gameObject.AddComponent("Background");
 		blueBackground.init("Textures/Interface/blue_background", 0).hide();
-		bootText = ((Text)(gameObject.AddComponent("Text")));
+		bootText = (Text)gameObject.AddComponent("Text");
 		bootText.init(new Vector3(0.5f, 0, 0.2f), string.Empty, Color.white, Screen.height / 42).setPixelOffset(new Vector2(10, 10)).setAnchor(TextAnchor.LowerCenter).setAlignment(TextAlignment.Center).show();
 		textShow = string.Empty;
 		underscore = string.Empty;

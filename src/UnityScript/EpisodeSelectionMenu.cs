@@ -28,12 +28,12 @@ public class EpisodeSelectionMenu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		menus = (Menus)(gameObject.GetComponent("Menus"));
+		menus = (Menus)gameObject.GetComponent("Menus");
 		stateMenu = episodeSelectionMenuState.show;
 		episodeNum = LevelsManager.DefaultLevelsManager().getOpenEpisode();
-		returnMenuButton = ((Text)(gameObject.AddComponent("Text")));
+		returnMenuButton = (Text)gameObject.AddComponent("Text");
 		returnMenuButton.init(new Vector3(0.5f, 0.1f, 0.1f), "Back", Color.black, Screen.height / 16).hide();
-		titleText = ((Text)(gameObject.AddComponent("Text")));
+		titleText = (Text)gameObject.AddComponent("Text");
 		titleText.init(new Vector3(0.5f, 0.9f, 0.1f), "Select Episode", Color.black, Screen.height / 10).setFont("Fonts/latohairline").hide();
 		episodesArray = LevelsManager.DefaultLevelsManager().getLevelGroups();
 		levelsImage = new GuiSprite[episodesArray.Length];
@@ -53,23 +53,23 @@ public class EpisodeSelectionMenu : MonoBehaviour
 			float x = 0.5f + 0.5f * border / Screen.width + (border + quaterWidth) * (i % (l * 1f) - l / 2) / Screen.width;
 			float y = 0.5f - 0.5f * border / (Screen.height) - (border + quaterHeight) * (i / l - q / 2) / (Screen.height);
 
-			levelsImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
+			levelsImage[i] = (GuiSprite)gameObject.AddComponent("GuiSprite");
 			levelsImage[i].init(new Vector3(x, y, 0), "Textures/Levels/episode_" + (i + 1) + ((!LevelsManager.DefaultLevelsManager().getIsBlockGroup(i + 1)) ? ((!LevelsManager.DefaultLevelsManager().getIsUnlockGroup(i + 1)) ? "_lock" : string.Empty) : "_premium"), new Rect(0, -quaterHeight, quaterWidth, quaterHeight)).hide();
 
-			levelsEtatImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
+			levelsEtatImage[i] = (GuiSprite)gameObject.AddComponent("GuiSprite");
 			levelsEtatImage[i].init(new Vector3(x, y, 10), "Textures/Levels/episode_stars_" + LevelsManager.DefaultLevelsManager().getCountLevelsFinishedInGroup(1 + i), new Rect(0, -quaterHeight, quaterWidth, quaterHeight)).hide();
 
-			levelsBestImage[i] = ((GuiSprite)(gameObject.AddComponent("GuiSprite")));
+			levelsBestImage[i] = (GuiSprite)gameObject.AddComponent("GuiSprite");
 			levelsBestImage[i].init(new Vector3(x, y, 20), "Textures/Levels/episode_stars_best_" + LevelsManager.DefaultLevelsManager().getCountLevelsBestInGroup(1 + i), new Rect(0, -quaterHeight, quaterWidth, quaterHeight)).hide();
 
 			float xText = (i % l == 0) ? (x - border / Screen.width) : (x + (quaterWidth + border) / Screen.width);
 			float yText = y;
-			levelsTitle[i] = ((Text)(gameObject.AddComponent("Text")));
+			levelsTitle[i] = (Text)gameObject.AddComponent("Text");
 			levelsTitle[i].init(new Vector3(xText, yText, 0), episodesArray[i], new Color32(47, 164, 231, 255), fontSize).setAlignment((i % l == 0) ? TextAlignment.Right : TextAlignment.Left).setAnchor((i % l == 0) ? TextAnchor.UpperRight : TextAnchor.UpperLeft).hide();
 
 			float xTextEpi = xText;
 			float yTextEpi = y - quaterHeight / (Screen.height);
-			levelsEpisodeTitle[i] = ((Text)(gameObject.AddComponent("Text")));
+			levelsEpisodeTitle[i] = (Text)gameObject.AddComponent("Text");
 			levelsEpisodeTitle[i].init(new Vector3(xTextEpi, yTextEpi, 0), "Episode " + (i + 1), Color.black, fontSizeSmall).setAlignment((i % l == 0) ? TextAlignment.Right : TextAlignment.Left).setAnchor((i % l == 0) ? TextAnchor.LowerRight : TextAnchor.LowerLeft).hide();
 		}
 	}
