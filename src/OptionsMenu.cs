@@ -123,13 +123,13 @@ public class OptionsMenu : MonoBehaviour {
 						}
 					}
 					if (activeMusicButton.hitTest( (Vector3) Input.touches[0].position) || unactiveMusicButton.hitTest( (Vector3) Input.touches[0].position)) { 
-						activeMusicButton.pressDown();
+						(musicActivate ? unactiveMusicButton : activeMusicButton).pressDown();
 						if (Input.touches[0].phase == TouchPhase.Ended) {
 							stateMenu = optionsMenuState.switchMusic;
 						}
 					}
 					if (activeSoundButton.hitTest( (Vector3) Input.touches[0].position) || unactiveSoundButton.hitTest( (Vector3) Input.touches[0].position)) { 
-						activeSoundButton.pressDown();
+						(soundActivate ? unactiveSoundButton : activeSoundButton).pressDown();
 						if (Input.touches[0].phase == TouchPhase.Ended) {
 							stateMenu = optionsMenuState.switchSound;
 						}

@@ -176,6 +176,9 @@ public class MenusTests : GameTest
 		tap("Textures/Levels/episode_3_premium");
 		play("wait 2");
 		seen("It's the end of Cubot Freemium,");
+		// a touch soon after a held finger is no double tap
+		play("hold 640 360 1\ntap 640 360\nwait 1");
+		seen("It's the end of Cubot Freemium,");
 	}
 
 	[Fact]
@@ -210,9 +213,13 @@ public class MenusTests : GameTest
 		toMainMenu();
 		toOptions();
 		seen("Cubot 1.0.8");
+		// the button on the screen is the one pressed
+		float height = rectOf("Music").Value.height;
 		tap("Music");
+		Assert.True(rectOf("Music").Value.height > height);
 		play("wait 2");
 		tap("Sound");
+		Assert.True(rectOf("Sound").Value.height > height);
 		play("wait 2");
 		seen("No Music");
 		seen("No Sound");
@@ -262,6 +269,9 @@ public class MenusTests : GameTest
 		play("wait 4");
 		seen("Textures/Interface/logo_512_transparent");
 		Assert.Contains("text \"Cubot 1.0.8 \\nCopyright", show());
+		// held to scroll faster, then touched again: no double tap
+		play("hold 640 360 1\ntap 640 360\nwait 1");
+		seen("Textures/Interface/logo_512_transparent");
 		play(doubleTap);
 		play("wait 2");
 		seen("Play");
@@ -272,10 +282,17 @@ public class MenusTests : GameTest
 	{
 		start();
 		toMainMenu();
+		// the time held is counted for each touch alone
 		Rect showMenu = rectOf("Show menu").Value;
+		play(FormattableString.Invariant($"hold {showMenu.x + 20} {showMenu.y + 20} 2.5\nwait 2"));
+		Rect hideMenu = rectOf("Hide menu").Value;
+		play(FormattableString.Invariant($"hold {hideMenu.x + 20} {hideMenu.y + 20} 2.5\nwait 2"));
+		seen("Show menu");
 		play(FormattableString.Invariant($"hold {showMenu.x + 20} {showMenu.y + 20} 4.2\nwait 1.5"));
 		seen("Textures/Interface/blue_background");
 		Assert.Contains("── ── ──", show());
+		play("hold 640 360 1\ntap 640 360\nwait 1");
+		seen("Textures/Interface/blue_background");
 		play("escape\nwait 2.5");
 		seen("Play");
 	}

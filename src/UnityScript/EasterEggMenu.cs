@@ -120,7 +120,7 @@ public class EasterEggMenu : MonoBehaviour
 					underscore = string.Empty;
 					stateMenu = easterEggMenuState.returnMenu;
 				}
-				else
+				else if (Input.touches[0].phase == TouchPhase.Began)
 				{
 					firstTapTime = Time.time;
 				}

@@ -73,7 +73,7 @@ public class MainMenu : MonoBehaviour {
 					openMenuButton.pressDown();
 					easterEggTimer+= Time.deltaTime;
 					if(easterEggTimer>=4)stateMenu = mainMenuState.easterEgg;
-					if(Input.touches[0].phase == TouchPhase.Ended ) if(menuShow) stateMenu = mainMenuState.hideMenu; else stateMenu = mainMenuState.showMenu;
+					if(Input.touches[0].phase == TouchPhase.Ended ) {easterEggTimer=0; if(menuShow) stateMenu = mainMenuState.hideMenu; else stateMenu = mainMenuState.showMenu;}
 				}else {easterEggTimer=0;}
 				
 				if(newGameButton.hitTest(Input.touches[0].position)) {newGameButton.pressDown(); if(Input.touches[0].phase == TouchPhase.Ended )stateMenu = mainMenuState.newGameButton;}

@@ -1383,9 +1383,9 @@ public class LevelsManager : MonoBehaviour
 		int result = 0;
 		for (int i = levelGroupArray.Length - 1; i >= 0; i--)
 		{
-			if (getIsUnlockGroup(i))
+			if (getIsUnlockGroup(i + 1))
 			{
-				result = i;
+				result = i + 1;
 				break;
 			}
 		}

@@ -106,7 +106,7 @@ public class PremiumPresentationMenu : MonoBehaviour {
 				firstTapTime = 0;
 				stateMenu = PremiumPresentationMenuState.goToBuyForce;
 			}
-			else {
+			else if(Input.touches[0].phase == TouchPhase.Began) {
 				firstTapTime = Time.time;
 			}
 		}

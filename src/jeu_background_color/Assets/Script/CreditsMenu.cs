@@ -133,7 +133,7 @@ public class CreditsMenu : MonoBehaviour {
 						firstTapTime = 0;
 						underscore = string.Empty;
 						stateMenu = creditsMenuState.returnMenu;
-					}else firstTapTime = Time.time;
+					}else if(Input.touches[0].phase == TouchPhase.Began) firstTapTime = Time.time;
 				}else speedScroll = false;
 				
 				if((speedScroll && lastUpdate + 0.005f < Time.time)||(lastUpdate + Random.Range(0.015f,0.15f) < Time.time)){

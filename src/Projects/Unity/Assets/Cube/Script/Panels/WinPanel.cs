@@ -263,6 +263,7 @@ public class WinPanel : MonoBehaviour
 
     public virtual void Finish()
     {
+        Destroy(whiteBackground.destroy());
         Destroy(levelNumText.destroy());
         Destroy(levelNameText.destroy());
         Destroy(nbrMoveText.destroy());
@@ -277,6 +278,8 @@ public class WinPanel : MonoBehaviour
         Destroy(congratulationUnlockTitleText.destroy());
         Destroy(congratulationLockIcon.destroy());
         Destroy(congratulationUnlockIcon.destroy());
+        Destroy(levelsTitle.destroy());
+        Destroy(levelsEpisodeTitle.destroy());
 
         panels.changePanel();
     }
